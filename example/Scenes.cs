@@ -126,7 +126,8 @@ public static class Scenes
         Make("RightTopCorner", camera, 8.9f, 5f);
 
         // One canal to a lane 19 units ahead of the submarine, the yellow one in the second lane. The
-        // out-ball gives its colour; the flat exit collider lets go of the submarine just after it.
+        // out-ball gives its colour; the flat exit collider past it lets go of the submarine once it
+        // is back at its own speed.
         string[] colours = { "yellow", "red", "green", "white" };
         var canals = new GameObject[4];
         for (var i = 0; i < 4; i++)
@@ -137,7 +138,7 @@ public static class Scenes
             Add<ColorBallScript>(inBall, "CurrentColor", colours[i]);
             var outBall = Collider(Make("OutBall_" + n, canal, 3f, 0f, "OutColorBall"), 0.2f);
             Add<ColorBallScript>(outBall, "CurrentColor", colours[(i + 1) % 4]);
-            var exit = Collider(Make("ExitCollider_" + n, canal, 1.5f, 0f), 0.8f);
+            var exit = Collider(Make("ExitCollider_" + n, canal, 3.7f, 0f), 0.8f);
             exit.transform.localScale = new Vector2(1f, 0.25f);
             Add<ExitCanalColliderScript>(exit);
             var hint = Make("TapHereHint_" + n, canal);

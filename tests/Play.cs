@@ -90,17 +90,18 @@ static class Play
     static readonly float[] outSince = { -1f, -1f, -1f, -1f };
     static readonly bool[] fired = new bool[4];
 
-    /// <summary>Steers one lane at a time, as a player would: away from a lane with a mine, torpedo or power-up
-    /// just ahead, a wrong canal or a laser gun about to fire, toward the canal of the submarine's colour,
-    /// else toward the nearest thing named in seek.</summary>
+    /// <summary>Steers as a player would: toward the canal of the submarine's colour, else the nearest thing
+    /// named in seek, else stays; away from a lane with a mine, torpedo, power-up or wrong canal just ahead,
+    /// or a laser gun about to fire (unless seek names "LazerBeam"), crossing lanes with no mine, torpedo
+    /// or wrong canal in the way.</summary>
     static void Steer(string[] seek)
     {
         clock += 1f / 60f;
-        var submarine = Get("Submarine");
-        var position = submarine.transform.position;
+        var position = Get("Submarine").transform.position;
         var lane = Array.FindIndex(Lanes, y => Math.Abs(y - position.y) < 0.01f);
         var speed = Submarine.CurrentSpeed * 2.1f;
-        var bad = new bool[4];
+        var clear = new[] { float.MaxValue, float.MaxValue, float.MaxValue, float.MaxValue };
+        var clearToStay = (float[])clear.Clone();
         var target = -1;
         var targetDistance = float.MaxValue;
         for (var i = 0; i < 4; i++)
@@ -113,9 +114,10 @@ static class Play
             }
             else if (outSince[i] < 0f)
                 outSince[i] = clock;
-            if (gun != null && Get("LazerBeam_" + (i + 1)).transform.localScale.x > 0.5f)
-                fired[i] = true;
-            bad[i] = outSince[i] >= 0f && !fired[i] && clock - outSince[i] > 0.3f;
+            var firing = gun != null && Get("LazerBeam_" + (i + 1)).transform.localScale.x > 0.5f;
+            fired[i] |= firing;
+            if ((firing || outSince[i] >= 0f && !fired[i] && clock - outSince[i] > 0.3f) && !seek.Contains("LazerBeam"))
+                clear[i] = 0f;
         }
         foreach (var go in Engine.Objects.Where(go => go.activeInHierarchy).ToArray())
         {
@@ -124,22 +126,28 @@ static class Play
             if (i < 0 || ahead < -1f)
                 continue;
             var canal = go.GetComponent<CanalScript>();
-            var ball = canal == null ? null : Get<ColorBallScript>("InBall_" + go.name.Substring(6));
-            if (canal != null && ahead < 12f && ball.CurrentColor == Submarine.CurrentColor)
+            if (canal != null && ahead < 12f && Get<ColorBallScript>("InBall_" + go.name.Substring(6)).CurrentColor == Submarine.CurrentColor)
                 (target, targetDistance) = (i, -1f);
-            else if (canal != null && ahead < 12f)
-                bad[i] = true;
             else if (seek.Contains(go.name) && ahead > 0.8f && ahead < targetDistance)
                 (target, targetDistance) = (i, ahead);
-            else if ((go.name == "Mine" || go.name == "PowerUp") && ahead < 1f + speed * 0.6f || go.name == "Torpedo" && ahead < 5f)
-                bad[i] = true;
+            else if (canal != null || go.name == "Mine" || go.name == "Torpedo")
+                clear[i] = Math.Min(clear[i], go.name == "Torpedo" ? ahead / 3f : ahead);
+            else if (go.name == "PowerUp")
+                clearToStay[i] = Math.Min(clearToStay[i], ahead);
         }
+        for (var i = 0; i < 4; i++)
+            clearToStay[i] = Math.Min(clearToStay[i], clear[i]);
         if (lane < 0)
             return;
-        var next = target >= 0 && target != lane ? lane + Math.Sign(target - lane) : lane;
-        if (bad[next] || bad[lane] && next == lane)
-            next = new[] { lane - 1, lane + 1 }.FirstOrDefault(j => j >= 0 && j < 4 && !bad[j], lane);
+        var stay = 1f + speed * 0.9f;
+        bool Reachable(int j) => Enumerable.Range(Math.Min(lane, j), Math.Abs(j - lane) + 1).All(k => k == lane || clear[k] > 1f + speed * 0.3f);
+        var next = lane;
+        if (target >= 0 && Reachable(target) && clearToStay[target] > Math.Min(targetDistance, stay))
+            next = target;
+        else if (clearToStay[lane] <= stay)
+            next = Enumerable.Range(0, 4).Where(j => clear[j] > stay && Reachable(j))
+                .OrderBy(j => clearToStay[j] <= stay).ThenBy(j => Math.Abs(j - lane)).DefaultIfEmpty(lane).First();
         if (next != lane)
-            TouchLane(next + 1);
+            TouchLane(lane + Math.Sign(next - lane) + 1);
     }
 }
