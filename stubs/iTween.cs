@@ -132,8 +132,9 @@ public class iTween : MonoBehaviour
                 from = new[] { position.x, position.y, position.z };
                 break;
             case Kind.Rotate:
-                from = new[] { transform.rotation.zDegrees, 0f, 0f };
-                break;
+                from = new[] { transform.rotation.zDegrees };
+                to = new[] { from[0] + Convert.ToSingle(args["z"] ?? 0f) * 360f };
+                return;
             default:
                 from = Values(args["from"]);
                 to = Values(args["to"]);
@@ -149,8 +150,6 @@ public class iTween : MonoBehaviour
             }
             else if (kind == Kind.Punch)
                 to[i] = 0f;
-        if (kind == Kind.Rotate)
-            to[0] = from[0] + Convert.ToSingle(args["z"] ?? 0f) * 360f;
     }
 
     static float[] Values(object value) =>
