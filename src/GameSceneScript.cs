@@ -158,16 +158,20 @@ public class GameSceneScript : MonoBehaviour
 		InvokeRepeating("SpawnPowerUp", 0, 3 / Submarine.GetComponent<SubmarineScript>().CurrentSpeed);
 		InvokeRepeating("SpawnMines", 0, 4 / Submarine.GetComponent<SubmarineScript>().CurrentSpeed);
 		// The torpedo interval shrinks by 0.15 seconds per level: at level 5 it is 4.5 - 0.75 =
-		// 3.75 seconds. It reaches zero at level 30.
-		InvokeRepeating("SpawnTorpedos", 0, 4.5f - Submarine.GetComponent<SubmarineScript>().CurrentLevel * 0.15f);
+		// 3.75 seconds. From level 29 on it stays at 0.15 seconds.
+		InvokeRepeating("SpawnTorpedos", 0, Mathf.Max(0.15f, 4.5f - Submarine.GetComponent<SubmarineScript>().CurrentLevel * 0.15f));
 	}
 	
 	/// <summary>
-	/// Cancels every spawner by name, both the ones from StartGame and the ones from StartSpawn.
+	/// Cancels every spawner by name, both the ones from StartGame and the ones from StartSpawn, a
+	/// StartSpawn still to come after a save, and the boss torpedoes, which BossFightEnd skips once
+	/// the game is over.
 	/// Calling StartSpawn again without this first would add a second timer for each one.
 	/// </summary>
 	void StopSpawn()
 	{
+		CancelInvoke("StartSpawn");
+		CancelInvoke("SpawnBossTorpedos");
 		CancelInvoke("SpawnCoins");
 		CancelInvoke("SpawnMines");
 		CancelInvoke("SpawnPowerUp");
@@ -918,8 +922,8 @@ public class GameSceneScript : MonoBehaviour
 		if (Submarine.GetComponent<SubmarineScript>().CurrentLevel > 3)
 		{
 			// Boss torpedoes start only above level 3. At level 4 the interval is 6 - 0.6 = 5.4
-			// seconds.
-			InvokeRepeating("SpawnBossTorpedos", 0, 6 - Submarine.GetComponent<SubmarineScript>().CurrentLevel * 0.15f);
+			// seconds; from level 39 on it stays at 0.15 seconds.
+			InvokeRepeating("SpawnBossTorpedos", 0, Mathf.Max(0.15f, 6 - Submarine.GetComponent<SubmarineScript>().CurrentLevel * 0.15f));
 		}
 
 		//submarine control goes to lazer gun script
@@ -1059,7 +1063,10 @@ public class GameSceneScript : MonoBehaviour
 		isGameOver = false;
 		iTween.ScaleTo(PauseButton, iTween.Hash("x", 1f, "y", 1f, "delay", 0.25f, "time", 0.25f, "easetype", "easeOutBack"));
 
-		StartSpawn();
+		// A wrong canal leaves the spawners running. The new ones start once the speed is back,
+		// after 1.5 s, since their intervals come from it.
+		StopSpawn();
+		Invoke("StartSpawn", 1.5f);
 	}
 
 	//go to menu button, pressed at the Pause Panel

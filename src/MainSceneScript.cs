@@ -415,9 +415,19 @@ public class MainSceneScript : MonoBehaviour
 			"time",
 			0.25f,
 			"easetype",
-			"easeInBack"
+			"easeInBack",
+			// Hidden once shrunk, so that Escape can open it again.
+			"oncomplete",
+			"HideQuitDialog",
+			"oncompletetarget",
+			gameObject
 		}));
 		// Same 0.35 s wait as cancelling the rate dialog.
 		Invoke("ShowMainMenuAnimation", 0.35f);
+	}
+
+	private void HideQuitDialog()
+	{
+		QuitDialog.SetActive(false);
 	}
 }

@@ -84,9 +84,6 @@ public class TransitionScript : MonoBehaviour {
 		//set at defaul positions
 		TopPanel.transform.position = new Vector2(TopPanel.transform.position.x, 8);
 		DownPanel.transform.position = new Vector2(TopPanel.transform.position.x, -8);
-		// This plays the slide sound a second time, together with the one at the top of the
-		// method.
-		Invoke ("PlaySlideOutSFX", 0.0f);
 		Invoke ("GoToScene", 1.35f);
 
 	}

@@ -232,6 +232,13 @@ public class GameTests
         Assert.Equal(0f, Play.Submarine.CurrentSpeed);
         Assert.True(Play.RunUntil(() => Exists("Torpedo"), 1f, Nothing));
         Assert.InRange(X("WarningSign"), 4f, 4.5f);
+        UntilGameOver(new[] { "LazerBeam" });
+        Engine.Run(15f);
+        Play.Press("SaveButton");
+        Assert.True(Play.RunUntil(() => Play.Submarine.CurrentLevel == 5 && Play.Submarine.CurrentSpeed == 0f, 100f, Nothing));
+        var warnings = Play.Count("Sound: Warning_SFX");
+        Assert.False(Play.RunUntil(() => Play.Get("GameOverPanel").activeSelf, 6.6f, Nothing));
+        Assert.Equal(1, Play.Count("Sound: Warning_SFX") - warnings);
     }
 
     [Fact]
@@ -257,7 +264,24 @@ public class GameTests
             Assert.False(Play.Get("GameOverPanel").activeSelf);
             Assert.True(Play.Submarine.IsInvis);
             Assert.True(Play.RunUntil(() => Play.Submarine.CurrentSpeed > 1f && Play.Submarine.CanISpawn, 1.6f, Nothing));
+            Assert.True(Play.RunUntil(() => Engine.Objects.Any(go => go.name == "Coin" && go.transform.position.x > X("Submarine") + 11.5f), 1f, Nothing));
         }
+    }
+
+    [Fact]
+    public void SaveAfterAWrongCanalKeepsOneTorpedoTimer()
+    {
+        Play.PastFirstCanal();
+        Assert.True(Play.RunUntil(() => Play.Submarine.CurrentLevel == 2, 100f, Nothing));
+        Assert.True(Play.RunUntil(() => X("Canal_1") > X("Submarine") + 18f, 60f, Nothing));
+        Assert.True(Play.RunUntil(() => X("Canal_1") < X("Submarine") + 4f, 10f, Nothing));
+        var wrong = new[] { 1, 2, 3, 4 }.First(n => Play.Get<ColorBallScript>("InBall_" + n).CurrentColor != Play.Submarine.CurrentColor);
+        Play.TouchLane((int)(4 - (Y("Canal_" + wrong) + 3f) / 2f));
+        UntilGameOver();
+        Play.Press("SaveButton");
+        var warnings = Play.Count("Sound: Warning_SFX");
+        Assert.False(Play.RunUntil(() => Play.Get("GameOverPanel").activeSelf, 8.5f, Nothing));
+        Assert.Equal(2, Play.Count("Sound: Warning_SFX") - warnings);
     }
 
     [Fact]

@@ -94,6 +94,9 @@ public class MenuTests
         Play.Press("CancelQuitButton");
         Engine.Run(1f);
         Assert.Equal(1f, Play.Get("PlayButton").transform.localScale.x);
+        Engine.Key(KeyCode.Escape);
+        Engine.Run(1f);
+        Assert.Equal(1f, Play.Get("QuitDialog").transform.localScale.x);
         Play.Press("OkQuitButton");
         Assert.True(Engine.HasQuit);
     }

@@ -67,6 +67,8 @@ namespace UnityEngine
     {
         public static float Abs(float f) => Math.Abs(f);
 
+        public static float Max(float a, float b) => Math.Max(a, b);
+
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
     }
 
