@@ -1,14 +1,9 @@
-using System;
 using UnityEngine;
 
 public class JellyfishScript : MonoBehaviour
 {
 	GameObject Submarine;
 	[SerializeField]private float timeToMove = 5f;
-
-	public JellyfishScript()
-	{
-	}
 
 	private void Start()
 	{

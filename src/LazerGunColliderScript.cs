@@ -4,10 +4,6 @@ public class LazerGunColliderScript : MonoBehaviour
 {
 	private GameObject TheGame;
 
-	public LazerGunColliderScript()
-	{
-	}
-
 	private void Start()
 	{
 		TheGame = GameObject.Find("ScriptObject");

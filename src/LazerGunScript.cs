@@ -21,10 +21,6 @@ public class LazerGunScript : MonoBehaviour
 	private AudioPlayerScript AudioPlayer;
 	private float shootRate = 1f;
 
-	public LazerGunScript()
-	{
-	}
-
 	private void Start()
 	{
 	    AudioPlayer = GameObject.Find("AudioPlayer").GetComponent<AudioPlayerScript>();

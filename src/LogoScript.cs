@@ -13,10 +13,6 @@ public class LogoScript : MonoBehaviour
 	[SerializeField]private GameObject RainbowLabel;
 	[SerializeField]private GameObject SubmarineLabel;
 
-	public LogoScript()
-	{
-	}
-
 	private void Start()
 	{
 		// A near-zero scale keeps the pieces hidden until AnimateLogo; exactly zero is avoided

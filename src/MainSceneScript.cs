@@ -21,10 +21,6 @@ public class MainSceneScript : MonoBehaviour
     [SerializeField] private GameObject BestScoreLabel;
 	[SerializeField]private AudioClip StartGameSFX;
 
-	public MainSceneScript()
-	{
-	}
-
 	private void Start()
 	{
 	    LeaderboardButton.SetActive(false);
