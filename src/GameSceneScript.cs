@@ -225,12 +225,12 @@ public class GameSceneScript : MonoBehaviour
 			break;
 		}
 		
-		GameObject instTorpedo = (GameObject) GameObject.Instantiate(TorpedoPrefab);
+		GameObject instTorpedo = GameObject.Instantiate(TorpedoPrefab);
 		// The torpedo appears 12 units ahead of the submarine, and its warning sign appears
 		// halfway, 6 units ahead, in the same lane.
 		instTorpedo.transform.position = new Vector2(Submarine.transform.position.x + 12f, spawnYPos);
 
-		GameObject instWarningSign = (GameObject) GameObject.Instantiate(WarningSignPrefab);
+		GameObject instWarningSign = GameObject.Instantiate(WarningSignPrefab);
 		instWarningSign.transform.position = new Vector2(Submarine.transform.position.x + 6f, spawnYPos);
 
 		AudioPlayer.PlaySFX(AudioPlayerScript.AudioSFX.Warning);
@@ -270,7 +270,7 @@ public class GameSceneScript : MonoBehaviour
 			break;
 		}
 
-		GameObject instCoin = (GameObject) GameObject.Instantiate(CoinPrefab);
+		GameObject instCoin = GameObject.Instantiate(CoinPrefab);
 		instCoin.transform.position = new Vector2(Submarine.transform.position.x + 12f, spawnYPos);
 	}
 
@@ -308,7 +308,7 @@ public class GameSceneScript : MonoBehaviour
 			break;
 		}
 		
-		GameObject instCoin = (GameObject) GameObject.Instantiate(MinePrefab);
+		GameObject instCoin = GameObject.Instantiate(MinePrefab);
 		instCoin.transform.position = new Vector2(Submarine.transform.position.x + 12f, spawnYPos);
 
 		//Sometimes spawn a second mine
@@ -339,7 +339,7 @@ public class GameSceneScript : MonoBehaviour
 				break;
 			}
 			
-			GameObject instMine = (GameObject) GameObject.Instantiate(MinePrefab);
+			GameObject instMine = GameObject.Instantiate(MinePrefab);
 			instMine.transform.position = new Vector2(Submarine.transform.position.x + 12f, spawnYPos);
 		}
 	}
@@ -378,7 +378,7 @@ public class GameSceneScript : MonoBehaviour
 			break;
 		}
 		
-		GameObject instCoin = (GameObject) GameObject.Instantiate(PowerUpPrefab);
+		GameObject instCoin = GameObject.Instantiate(PowerUpPrefab);
 		instCoin.transform.position = new Vector2(Submarine.transform.position.x + 12f, spawnYPos);
 	}
 	
@@ -645,7 +645,7 @@ public class GameSceneScript : MonoBehaviour
 	{
 		float pSize = 1;
 
-		GameObject instParticle = (GameObject) GameObject.Instantiate(ExplosionParticlePrefab);
+		GameObject instParticle = GameObject.Instantiate(ExplosionParticlePrefab);
 		instParticle.transform.position = new Vector2(Submarine.transform.position.x + Random.Range(-1.5f, 1.5f), 
 		                                              Submarine.transform.position.y + Random.Range(-1.5f, 1.5f));
 		instParticle.transform.localScale = new Vector2(0f, 0f);
@@ -1001,10 +1001,10 @@ public class GameSceneScript : MonoBehaviour
 			break;
 		}
 		
-		GameObject instTorpedo = (GameObject) GameObject.Instantiate(TorpedoPrefab);
+		GameObject instTorpedo = GameObject.Instantiate(TorpedoPrefab);
 		instTorpedo.transform.position = new Vector2(Submarine.transform.position.x + 12f, spawnYPos);
 		
-		GameObject instWarningSign = (GameObject) GameObject.Instantiate(WarningSignPrefab);
+		GameObject instWarningSign = GameObject.Instantiate(WarningSignPrefab);
 		// During the boss fight the warning sign appears closer, 4.5 units ahead instead of 6.
 		instWarningSign.transform.position = new Vector2(Submarine.transform.position.x + 4.5f, spawnYPos);
 		

@@ -96,7 +96,7 @@ public class SubmarineScript : MonoBehaviour {
 			if(skip<6)
 				return;
 
-			GameObject newBubble = Instantiate (BubblePrefab) as GameObject;
+			GameObject newBubble = Instantiate (BubblePrefab);
 			newBubble.transform.position = new Vector2(gameObject.transform.position.x - 0.25f, gameObject.transform.position.y - 0.2f);
 			newBubble.transform.localScale = new Vector2(0.05f ,0.05f);
 			
@@ -106,7 +106,7 @@ public class SubmarineScript : MonoBehaviour {
 			iTween.MoveBy (newBubble, iTween.Hash("x", -5f, "y" ,Random.Range(-0.25f,0.25f), "time", 5.5f, "easetype", iTween.EaseType.easeOutExpo, "oncomplete" ,"DestroyMe"));
 		}
 		else{
-			GameObject newBubble = Instantiate (BubblePrefab) as GameObject;
+			GameObject newBubble = Instantiate (BubblePrefab);
 			newBubble.transform.position = new Vector2(gameObject.transform.position.x - 0.25f, gameObject.transform.position.y - 0.2f);
 			newBubble.transform.localScale = new Vector2(0.05f ,0.05f);
 			

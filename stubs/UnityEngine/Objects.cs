@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public virtual string name { get => ownName; set => ownName = value; }
 
-        public static Object Instantiate(Object original) => Engine.Clone((GameObject)original);
-
         public static T Instantiate<T>(T original) where T : Object => (T)(Object)Engine.Clone((GameObject)(Object)original);
 
         public static void Destroy(Object obj) => ((GameObject)obj).destroyed = true;
