@@ -308,8 +308,8 @@ public class GameSceneScript : MonoBehaviour
 			break;
 		}
 		
-		GameObject instCoin = GameObject.Instantiate(MinePrefab);
-		instCoin.transform.position = new Vector2(Submarine.transform.position.x + 12f, spawnYPos);
+		GameObject instFirstMine = GameObject.Instantiate(MinePrefab);
+		instFirstMine.transform.position = new Vector2(Submarine.transform.position.x + 12f, spawnYPos);
 
 		//Sometimes spawn a second mine
 		int randomChance = Random.Range(0, 4);
@@ -378,8 +378,8 @@ public class GameSceneScript : MonoBehaviour
 			break;
 		}
 		
-		GameObject instCoin = GameObject.Instantiate(PowerUpPrefab);
-		instCoin.transform.position = new Vector2(Submarine.transform.position.x + 12f, spawnYPos);
+		GameObject instPowerUp = GameObject.Instantiate(PowerUpPrefab);
+		instPowerUp.transform.position = new Vector2(Submarine.transform.position.x + 12f, spawnYPos);
 	}
 	
 	void Update () 
@@ -596,7 +596,7 @@ public class GameSceneScript : MonoBehaviour
 		//If submarine using shield, destroy the shield.
 		if (Submarine.GetComponent<SubmarineScript>().IHaveShield == true)
 		{
-			Submarine.GetComponent<SubmarineScript>().RemoveSheild();
+			Submarine.GetComponent<SubmarineScript>().RemoveShield();
 			return;
 		}
 
@@ -613,7 +613,7 @@ public class GameSceneScript : MonoBehaviour
 		for (int i = 0; i < 30; i++)
 		{
 			// 30 bursts, 25 ms apart, spread over about 0.75 seconds.
-			Invoke("AddSingleExplostionParticle", i * 0.025f);
+			Invoke("AddSingleExplosionParticle", i * 0.025f);
 		}
 
 		//blink sprite
@@ -641,7 +641,7 @@ public class GameSceneScript : MonoBehaviour
 	}
 
 	//Adds explosion particle
-	void AddSingleExplostionParticle()
+	void AddSingleExplosionParticle()
 	{
 		float pSize = 1;
 
@@ -699,7 +699,7 @@ public class GameSceneScript : MonoBehaviour
 		//adds explosion particles on the submarine
 		for (int i = 0; i < 30; i++)
 		{
-			Invoke("AddSingleExplostionParticle", i * 0.025f);
+			Invoke("AddSingleExplosionParticle", i * 0.025f);
 		}
 		
 		AudioPlayer.PlaySFX(AudioPlayerScript.AudioSFX.ExplosionSFX);
@@ -874,45 +874,45 @@ public class GameSceneScript : MonoBehaviour
 		//RANDOMIZE!
 		int randomShowUp = Random.Range(1, 6);
 
-		int needOffset = Submarine.GetComponent<SubmarineScript>().CurrentLevel;
+		int shootCount = Submarine.GetComponent<SubmarineScript>().CurrentLevel;
 
 		visibleLazerGuns = 4;
 
 		switch (randomShowUp)
 		{
 		case 1:
-			LazerGun_1.GetComponent<LazerGunScript>().ShowUp(1, needOffset);
-			LazerGun_2.GetComponent<LazerGunScript>().ShowUp(2, needOffset);
-			LazerGun_3.GetComponent<LazerGunScript>().ShowUp(3, needOffset);
-			LazerGun_4.GetComponent<LazerGunScript>().ShowUp(4, needOffset);
+			LazerGun_1.GetComponent<LazerGunScript>().ShowUp(1, shootCount);
+			LazerGun_2.GetComponent<LazerGunScript>().ShowUp(2, shootCount);
+			LazerGun_3.GetComponent<LazerGunScript>().ShowUp(3, shootCount);
+			LazerGun_4.GetComponent<LazerGunScript>().ShowUp(4, shootCount);
 			break;
 			
 		case 2:
-			LazerGun_1.GetComponent<LazerGunScript>().ShowUp(2, needOffset);
-			LazerGun_2.GetComponent<LazerGunScript>().ShowUp(1, needOffset);
-			LazerGun_3.GetComponent<LazerGunScript>().ShowUp(4, needOffset);
-			LazerGun_4.GetComponent<LazerGunScript>().ShowUp(3, needOffset);
+			LazerGun_1.GetComponent<LazerGunScript>().ShowUp(2, shootCount);
+			LazerGun_2.GetComponent<LazerGunScript>().ShowUp(1, shootCount);
+			LazerGun_3.GetComponent<LazerGunScript>().ShowUp(4, shootCount);
+			LazerGun_4.GetComponent<LazerGunScript>().ShowUp(3, shootCount);
 			break;
 			
 		case 3:
-			LazerGun_1.GetComponent<LazerGunScript>().ShowUp(4, needOffset);
-			LazerGun_2.GetComponent<LazerGunScript>().ShowUp(3, needOffset);
-			LazerGun_3.GetComponent<LazerGunScript>().ShowUp(1, needOffset);
-			LazerGun_4.GetComponent<LazerGunScript>().ShowUp(2, needOffset);
+			LazerGun_1.GetComponent<LazerGunScript>().ShowUp(4, shootCount);
+			LazerGun_2.GetComponent<LazerGunScript>().ShowUp(3, shootCount);
+			LazerGun_3.GetComponent<LazerGunScript>().ShowUp(1, shootCount);
+			LazerGun_4.GetComponent<LazerGunScript>().ShowUp(2, shootCount);
 			break;
 			
 		case 4:
-			LazerGun_1.GetComponent<LazerGunScript>().ShowUp(2, needOffset);
-			LazerGun_2.GetComponent<LazerGunScript>().ShowUp(4, needOffset);
-			LazerGun_3.GetComponent<LazerGunScript>().ShowUp(3, needOffset);
-			LazerGun_4.GetComponent<LazerGunScript>().ShowUp(1, needOffset);
+			LazerGun_1.GetComponent<LazerGunScript>().ShowUp(2, shootCount);
+			LazerGun_2.GetComponent<LazerGunScript>().ShowUp(4, shootCount);
+			LazerGun_3.GetComponent<LazerGunScript>().ShowUp(3, shootCount);
+			LazerGun_4.GetComponent<LazerGunScript>().ShowUp(1, shootCount);
 			break;
 			
 		case 5:
-			LazerGun_1.GetComponent<LazerGunScript>().ShowUp(3, needOffset);
-			LazerGun_2.GetComponent<LazerGunScript>().ShowUp(1, needOffset);
-			LazerGun_3.GetComponent<LazerGunScript>().ShowUp(2, needOffset);
-			LazerGun_4.GetComponent<LazerGunScript>().ShowUp(4, needOffset);
+			LazerGun_1.GetComponent<LazerGunScript>().ShowUp(3, shootCount);
+			LazerGun_2.GetComponent<LazerGunScript>().ShowUp(1, shootCount);
+			LazerGun_3.GetComponent<LazerGunScript>().ShowUp(2, shootCount);
+			LazerGun_4.GetComponent<LazerGunScript>().ShowUp(4, shootCount);
 			break;
 			
 		default:

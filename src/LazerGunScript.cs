@@ -66,27 +66,27 @@ public class LazerGunScript : MonoBehaviour
 	/// sCount is clamped to 2, giving at most three shots, because each MakeAShoot lowers it by one
 	/// until it reaches 0.
 	/// </summary>
-	public void ShowUp(int sNubmer, int sCount)
+	public void ShowUp(int sNumber, int sCount)
 	{
 	    shootCounter = sCount;
 		if (shootCounter>2)
 		{
 			shootCounter=2;
 		}
-	    // Later guns fire faster: sNubmer 3 gives 1.5 - 0.3 = 1.2 s, and from sNubmer 10 on the
+	    // Later guns fire faster: sNumber 3 gives 1.5 - 0.3 = 1.2 s, and from sNumber 10 on the
 	    // rate stays at the 0.5 s floor.
-	    shootRate = 1.5f - 0.1f*sNubmer;
+	    shootRate = 1.5f - 0.1f*sNumber;
 		if (shootRate<.5f)
 		{
 			shootRate=.5f;
 		}
-		// Width 0 with full height, so the gun grows in sideways; the delay of sNubmer seconds
+		// Width 0 with full height, so the gun grows in sideways; the delay of sNumber seconds
 		// staggers several guns.
 		gameObject.transform.localScale = new Vector2(0f,1f);
 		iTween.ScaleTo(gameObject, iTween.Hash(new object[]
 		{
 			"x", 1f,
-			"delay",(float)sNubmer,
+			"delay",(float)sNumber,
 			"time" ,0.25f,
 			"easetype" ,iTween.EaseType.easeOutBack,
 			"oncomplete" ,"ShootOnce"

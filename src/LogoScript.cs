@@ -151,7 +151,7 @@ public class LogoScript : MonoBehaviour
 	/// Only the cloud, rainbow, submarine and bubbles shrink; the three labels keep whatever scale
 	/// they have.
 	/// </summary>
-	public void ReverseLogoAnimaton()
+	public void ReverseLogoAnimation()
 	{
 
 	    // The rainbow switches to its reverse animation straight away while the scale tweens are

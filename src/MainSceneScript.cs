@@ -179,7 +179,7 @@ public class MainSceneScript : MonoBehaviour
 	/// </summary>
 	private void HideMainMenuAnimation()
 	{
-		Logo.GetComponent<LogoScript>().ReverseLogoAnimaton();
+		Logo.GetComponent<LogoScript>().ReverseLogoAnimation();
 		iTween.Stop(PlayButton);
 		iTween.Stop(MuteOnButton);
 		iTween.Stop(MuteOffButton);

@@ -190,7 +190,7 @@ public class SubmarineScript : MonoBehaviour {
 		shineSprite.GetComponent<tk2dSpriteAnimator> ().Play ("shine_fast");
 	}
 
-	public void RemoveSheild() {
+	public void RemoveShield() {
 		AudioPlayer.PlaySFX (AudioPlayerScript.AudioSFX.ShiledOff);
 		iTween.ScaleTo (bubbleShield, iTween.Hash("x", 0.0f, "y", 0.0f, "delay", 0f, "time", 0.25f,"easetype", iTween.EaseType.easeOutBack));
 		IHaveShield = false;
