@@ -546,9 +546,6 @@ public class GameSceneScript : MonoBehaviour
 	{
 		float NeededYPos = 3;
 
-		// Keeps the current x so the tween only moves the submarine up or down.
-		float i = Submarine.transform.position.x;
-
 		switch (position)
 		{
 		case 1:
@@ -570,8 +567,9 @@ public class GameSceneScript : MonoBehaviour
 		AudioPlayer.PlaySFX(AudioPlayerScript.AudioSFX.Lazer_02);
 		// This must run before currentPosition is updated, because the time depends on the
 		// distance: moving from lane 1 to lane 4 takes 0.2 × 3 = 0.6 seconds. EnableTouchAgain
-		// runs on this object when the tween finishes.
-		iTween.MoveTo(Submarine, iTween.Hash("x", i, "y", NeededYPos, "time", 0.2f * Mathf.Abs((position - currentPosition)), 
+		// runs on this object when the tween finishes. Keeping the current x moves the submarine
+		// only up or down.
+		iTween.MoveTo(Submarine, iTween.Hash("x", Submarine.transform.position.x, "y", NeededYPos, "time", 0.2f * Mathf.Abs(position - currentPosition), 
 		                                     "easetype", iTween.EaseType.easeOutBack, "oncomplete", "EnableTouchAgain",
 		                                     "oncompletetarget", gameObject));
 	}
@@ -800,7 +798,6 @@ public class GameSceneScript : MonoBehaviour
 		Canal_4.GetComponent<CanalScript>().ResetCanal();
 
 		// Spawning stops while the canals come up. This method does not set it back.
-		Submarine.GetComponent<SubmarineScript>().CanISpawn = false;
 		Submarine.GetComponent<SubmarineScript>().CanISpawn = false;
 		
 		int randomNum = Random.Range(1, 5);
